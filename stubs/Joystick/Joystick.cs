@@ -10,12 +10,10 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     public float Vertical { get { return input.y; } }
 
     [SerializeField] protected RectTransform background;
-    RectTransform baseRect;
     Vector2 input = Vector2.zero;
 
     protected virtual void Start()
     {
-        baseRect = GetComponent<RectTransform>();
     }
 
     public virtual void OnPointerDown(PointerEventData eventData)
@@ -45,7 +43,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 
     protected Vector2 ScreenPointToAnchoredPosition(Vector2 screenPosition)
     {
-        return screenPosition - baseRect.anchoredPosition;
+        return screenPosition - GetComponent<RectTransform>().anchoredPosition;
     }
 }
 
