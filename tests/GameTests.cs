@@ -168,6 +168,7 @@ public class GameTests : IDisposable
         Assert.Equal(-1f, scene["PlayerSprite"].transform.localScale.x);
         Input.Release(KeyCode.A);
         Key(KeyCode.W);
+        Engine.Run(0.05f);
         Assert.Equal(20f, pm.rb.velocity.y);
 
         scene["Player"].SendMessage("RightpointerDown", null);
@@ -177,9 +178,10 @@ public class GameTests : IDisposable
         scene["Player"].SendMessage("RightpointerUp", null);
         pm.rb.velocity = Vector2.zero;
         scene["GroundCheck"].transform.position = new Vector3(0, 50, 0);
-        Engine.Frame();
+        Engine.Run(0.05f);
         scene["Player"].SendMessage("JumppointerDown", null);
         Key(KeyCode.W);
+        Engine.Run(0.05f);
         Assert.Equal(0f, pm.rb.velocity.y);
         Assert.Equal(1, pm.jumpno1);
         Assert.True(scene["JumpCheck"].activeSelf);
