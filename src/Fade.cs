@@ -158,6 +158,9 @@ public class Fade : MonoBehaviour
             case 2:
             StartCoroutine(waittime2());
             break;
+            case 3:
+            levelaudio4.Play();
+            break;
             case 4:
             levelaudio5.Play();
             break;

@@ -27,6 +27,6 @@ public class FinalScene : MonoBehaviour
         f.pm.gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
         f.pm.right = false;
         f.pm.left = false;
-        f.pm.left = false;
+        f.pm.jump = false;
     }
 }

@@ -194,6 +194,7 @@ public class PlayerMovement : MonoBehaviour
             TimeArraymoverightdown[i] = 0;
             TimeArraymoverightup[i] = 0;
         }
+        jumpno1 = jumpno2 = moverightno1 = moverightno2 = moveleftno1 = moveleftno2 = 0;
         rb.gravityScale = 1;
         rb.velocity = Vector2.zero;
         shadowplayer.transform.position = tempos;

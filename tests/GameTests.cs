@@ -78,6 +78,10 @@ public class GameTests : IDisposable
     {
         fade.StartingLevel();
         Engine.Run(19);
+        for (int n = 0; n < 200; n++)
+        {
+            Key(KeyCode.D);
+        }
         scene["Player"].transform.position = new Vector3(30, 2, 0);
         scene["LevelExit"].SendMessage("OnTriggerEnter2D", scene["Player"].GetComponent<Collider2D>());
         Engine.Frame();
@@ -92,6 +96,8 @@ public class GameTests : IDisposable
         Assert.Equal(RigidbodyType2D.Dynamic, pm.rb.bodyType);
         Assert.True(timebar.enabled);
         Assert.Equal(scene["Level2"], fade.nextlevel);
+        Key(KeyCode.D);
+        Assert.Equal(1, pm.moverightno1);
     }
 
     [Fact]
