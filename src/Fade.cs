@@ -44,7 +44,7 @@ public class Fade : MonoBehaviour
             pm.right = false;
             pm.left = false;
             pm.jump = false;
-            StartCoroutine(SceneTrasitiion());
+            StartCoroutine(SceneTransition());
                
         }
 
@@ -68,7 +68,7 @@ public class Fade : MonoBehaviour
         }
     }
 
-    IEnumerator SceneTrasitiion()
+    IEnumerator SceneTransition()
     {
         text1.gameObject.SetActive(false);
         i = UnityEngine.Random.Range(0, 11);
