@@ -55,7 +55,7 @@ public class PlayerMovement : MonoBehaviour
             TimeArraymoverightup[moverightno2] = Mathf.Round(timer*100f)/100f;
             moverightno2 += 1;
         }//////////////////////////////////////////////JUMP
-        if ((isgrounded))
+        if (isgrounded)
         {
             if (Input.GetKeyDown(KeyCode.W))
             {
@@ -65,7 +65,7 @@ public class PlayerMovement : MonoBehaviour
                 playeranimation.SetBool("jump", true);
 
             }
-        }else if ((!isgrounded))
+        }else if (!isgrounded)
         {
             if (Input.GetKeyUp(KeyCode.W))
             {
@@ -408,7 +408,7 @@ public class PlayerMovement : MonoBehaviour
     }
     public void JumppointerDown()
     {
-        if ((isgrounded))
+        if (isgrounded)
         {
             jump = true;
             TimeArrayJumpDown[jumpno1] = Mathf.Round(timer * 100f) / 100f;
@@ -419,7 +419,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void JumppointerUp()
     {
-        if ((!isgrounded))
+        if (!isgrounded)
         {
             jump = false;
             TimeArrayJumpUp[jumpno2] = Mathf.Round(timer * 100f) / 100f;
