@@ -24,11 +24,11 @@ public class CameraScript : MonoBehaviour
         text.text = Screen.width + "" + camera.orthographicSize;
         // Order matters: aspect bands win first, so 1920x1080 (1.78) gets 49 before any width
         // rule; ratios between 1.8 and 1.9 fall through to the width checks.
-        if((float)Screen.width/ (float)Screen.height >= 1.6f && (float)Screen.width / (float)Screen.height <= 1.8f)
+        if((float)Screen.width / Screen.height >= 1.6f && (float)Screen.width / Screen.height <= 1.8f)
         {
             camera.orthographicSize = 49;
         }
-        else if ((float)Screen.width / (float)Screen.height >= 1.9f && (float)Screen.width / (float)Screen.height <= 2.1f)
+        else if ((float)Screen.width / Screen.height >= 1.9f && (float)Screen.width / Screen.height <= 2.1f)
         {
             camera.orthographicSize = 43;
         }
